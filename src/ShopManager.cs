@@ -211,6 +211,7 @@ public class ShopManager : MonoBehaviour
         {
             HatEquippedButtonClicked(DataManager.Instance.wearHatNumber); //게임 껐다키면 착용중으로 표시되도록 설정
         }
+        notPlaySFXFirst = true;
     }
 
     //save 파일 로드시 쓰임
@@ -557,8 +558,8 @@ public class ShopManager : MonoBehaviour
 
     private void HatEquippedButtonClicked(int hatNumber)
     {
-        // The first call comes from Start, when the saved hat is restored, and plays no click.
-        // Every later call plays it.
+        // Only the call from Start, when the saved hat is restored, plays no click. Every click
+        // plays it, the first one too when no hat was saved.
         if (notPlaySFXFirst)
         {
             SoundManager.Instance.ClickSound();
