@@ -56,9 +56,12 @@ public static class Program
             {
                 int count;
                 heard.TryGetValue(source, out count);
-                foreach (AudioPlay play in source.played.Skip(count).Where(p => print))
+                foreach (AudioPlay play in source.played.Skip(count))
                 {
-                    Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} plays {1} after {2} s at volume {3:0.##}", o.name, play.clip.name, play.delay, play.volume));
+                    if (print)
+                    {
+                        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} plays {1} after {2} s at volume {3:0.##}", o.name, play.clip.name, play.delay, play.volume));
+                    }
                 }
                 heard[source] = source.played.Count;
             }
