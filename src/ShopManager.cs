@@ -484,7 +484,7 @@ public class ShopManager : MonoBehaviour
             upgradeList[9].explanationText.text = "技能上限 +" + gameManager.maxPuffNumber;
             upgradeList[10].explanationText.text = "本局游戏, 跳过 " + gameManager.consumableStartFurtherDistance.ToString("0") + "m 开始.";
             upgradeList[11].explanationText.text = "本局游戏, 金币获取 +" + (gameManager.consumableIncreaseGetGoldAmount * 100).ToString("0") + "%";
-            upgradeList[12].explanationText.text = "本局游戏, 吃肉会永久获得 " + gameManager.consumableEternityIncreaseHp.ToString("0") + " 生命.";
+            upgradeList[12].explanationText.text = "本局游戏, 吃肉会永久获得 " + gameManager.consumableEternityIncreaseHp.ToString("0.#") + " 生命.";
             upgradeList[13].explanationText.text = "本局游戏, 技能上限 +" + gameManager.consumableMaxPuffIncrease.ToString("0");
             upgradeList[14].explanationText.text = "本局游戏, 转生获得 " + (gameManager.consumableBonusLifeRecoverAmout * 100).ToString("0") + "% 生命.";
         }
