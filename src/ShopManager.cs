@@ -504,10 +504,10 @@ public class ShopManager : MonoBehaviour
                 
                 // The hat number is copied into a local variable inside the loop, so each listener
                 // captures its own number rather than a shared one.
-                int count = normalHatSetInfo[i].hatNum[j];
+                int hatNumber = normalHatSetInfo[i].hatNum[j];
                 // Listeners are only added and never removed, so this must run once; a second call
                 // would fire each click twice.
-                normalHatList[i].equippedButton[j].onClick.AddListener(delegate { HatEquippedButtonClicked(count); });
+                normalHatList[i].equippedButton[j].onClick.AddListener(delegate { HatEquippedButtonClicked(hatNumber); });
             }
         }
     }
